@@ -166,12 +166,16 @@ namespace TaskPrompter
         }
 
         /// <summary>
-        /// Renumbers in AllTasks order, not by old Id, so Ids 3, 7, 9 become 1, 2, 3; the job's
-        /// tasks move to the end of AllTasks.
+        /// Renumbers in old Id order, so Ids 3, 7, 9 become 1, 2, 3; the job's tasks move to the
+        /// end of AllTasks.
         /// </summary>
         public static void ReOrderTasksinJob(string jobName)
         {
             List<Task> tasks = GetTasks4Job(jobName);
+            tasks.Sort(delegate(Task a, Task b)
+            {
+                return (a.Id.CompareTo(b.Id));
+            });
             DeleteTasks4Job(jobName);
             for (int i = 1; i <= tasks.Count; i++)
             {

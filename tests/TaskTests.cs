@@ -125,5 +125,16 @@ namespace TaskPrompter.Tests
             Assert.Equal(new Task[] { steps[1], steps[0], steps[2], steps[3] }, Task.AllTasks);
             Assert.Equal("A:1 C:2 D:3", IdsByText("J"));
         }
+
+        [Fact]
+        public void ReOrderTasksinJobKeepsAnInsertedStepInPlace()
+        {
+            Task[] steps = Steps("A", "B", "C");
+            Task.InsertTask(steps[1], new Task(2, "J") { Text = "N" }, "J");
+
+            Task.ReOrderTasksinJob("J");
+
+            Assert.Equal("A:1 B:3 C:4 N:2", IdsByText("J"));
+        }
     }
 }
