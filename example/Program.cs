@@ -27,9 +27,9 @@ namespace Example
             Print("Loaded");
 
             List<Task> backup = Task.AllTasks.FindAll(delegate(Task t) { return t.JobName == "Backup"; });
-            Task.InsertTask(backup[1], new Task(backup[1].Id, "Stop the service", "sc", "Backup", "Run", "sc", "", ""), "Backup");
+            Task.InsertTask(backup[1], new Task(backup[1].Id, "Stop the service", "sc", "Backup", "Run", Task.GetDisplayName("sc"), "", ""), "Backup");
             Print("Inserted before \"Copy files\"");
-            Task.InsertTask(backup[0], new Task(backup[0].Id + 1, "Wait", "sleep", "Backup", "Run", "sleep", "", ""), "Backup");
+            Task.InsertTask(backup[0], new Task(backup[0].Id + 1, "Wait", "sleep", "Backup", "Run", Task.GetDisplayName("sleep"), "", ""), "Backup");
             Print("Inserted after \"Open the log\"");
             Task.DeleteTask(backup[2]);
             Print("Deleted \"Check space\"");
